@@ -55,7 +55,11 @@ namespace UnityEngine {
         }
 
         public static T FindObjectOfType<T>() where T : Object {
-            return Engine.Active().SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+            return FindObjectsOfType<T>().FirstOrDefault();
+        }
+
+        public static T[] FindObjectsOfType<T>() where T : Object {
+            return Engine.Active().SelectMany(o => o.components).OfType<T>().ToArray();
         }
     }
 
