@@ -12,7 +12,7 @@ public abstract class Scene {
     protected Scene() {
         Engine.Reset();
         PlayerPrefs.DeleteAll();
-        Random.InitState(1);
+        Random.InitState(4);
     }
 
     protected static void Run(float seconds) {
