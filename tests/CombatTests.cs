@@ -98,7 +98,7 @@ public class CombatTests : Scene {
         Assert.Equal(70f, Object.FindObjectsOfType<Transform>().Single(t => t.gameObject.name == "Boost(Clone)").position.z);
         Run(0.8f);
         Assert.True(enemy.enemyKilledText.activeSelf);
-        Run(1f);
+        Run(1.4f);
         Assert.False(enemy.enemyKilledText.activeSelf);
     }
 

@@ -13,8 +13,9 @@ public class InfoStorageTests : Scene {
     [Fact]
     public void SavedScoreShowsContinueAndMissingLevelIsLevel1() {
         InfoStorage.SetScore(120);
+        InfoStorage.AddScore(30);
         Assert.True(StartMenu().activeSelf);
-        Assert.Equal(120, InfoStorage.score);
+        Assert.Equal(150, InfoStorage.score);
         Assert.Equal("Level1", InfoStorage.GetLevelNow());
 
         Engine.Reset();
@@ -28,5 +29,9 @@ public class InfoStorageTests : Scene {
         InfoStorage.SetDifficulty(3);
         InfoStorage.SetDifficulty(-1);
         Assert.Equal(2, InfoStorage.GetDifficulty());
+        InfoStorage storage = new GameObject("Menu").AddComponent<InfoStorage>();
+        storage.SetDifficultyLocal(1);
+        storage.SetDifficultyLocal(3);
+        Assert.Equal(1, InfoStorage.GetDifficulty());
     }
 }
