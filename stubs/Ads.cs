@@ -47,9 +47,6 @@ namespace admob {
         internal static Admob instance;
         private bool interstitialLoaded;
 
-        public string bannerId { get; private set; }
-        public string interstitialId { get; private set; }
-        public AdSize? bannerSize { get; private set; }
         public AdPosition? bannerPosition { get; private set; }
         public int interstitialsShown { get; private set; }
 
@@ -64,13 +61,10 @@ namespace admob {
         /// An interstitial counts as loaded once initialised.
         /// </summary>
         public void initAdmob(string bannerId, string interstitialId) {
-            this.bannerId = bannerId;
-            this.interstitialId = interstitialId;
             interstitialLoaded = true;
         }
 
         public void showBannerRelative(AdSize size, AdPosition position, int marginY) {
-            bannerSize = size;
             bannerPosition = position;
             Console.WriteLine("AdMob stand-in: showing a " + size + " banner at " + position);
         }

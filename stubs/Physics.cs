@@ -6,9 +6,7 @@ using System.Linq;
 namespace UnityEngine {
     [System.Flags]
     public enum RigidbodyConstraints {
-        None = 0,
         FreezeRotationX = 16,
-        FreezeRotationY = 32,
         FreezeRotationZ = 64
     }
 
@@ -18,7 +16,6 @@ namespace UnityEngine {
 
         public Quaternion rotation {
             get { return transform.rotation; }
-            set { transform.rotation = value; }
         }
 
         public void MoveRotation(Quaternion rot) {
