@@ -72,12 +72,8 @@ namespace UnityEngine {
         }
 
         private static void Remove(Object obj) {
-            if (obj is GameObject gameObject) {
-                objects.Remove(gameObject);
-            } else if (obj is Component component) {
-                component.gameObject.components.Remove(component);
-            }
-            coroutines.RemoveAll(c => !objects.Contains(c.owner.gameObject) || c.owner == obj);
+            objects.Remove((GameObject)obj);
+            coroutines.RemoveAll(c => !objects.Contains(c.owner.gameObject));
         }
 
         private static void Resume(int index) {

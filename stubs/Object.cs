@@ -1,6 +1,5 @@
 // Stand-in for Unity's object model (not Unity itself): objects, components and transforms, with
 // only the members that the game's scripts, the example and the tests call.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
