@@ -129,7 +129,8 @@ public static class Program {
     }
 
     /// <summary>
-    /// A car's collider is low, under the box it looks ahead with, so that it does not see itself.
+    /// A car's collider is low, under the box that cars look ahead with, so traffic swerves only
+    /// around the taller player.
     /// </summary>
     static GameObject Car(GameObject car, float speed, GameObject smoke) {
         AIMoveSCript move = car.AddComponent<AIMoveSCript>();

@@ -33,10 +33,11 @@ public class AIMoveSCript : MonoBehaviour {
 
     void FixedUpdate() {
         // OverlapBox takes half extents, so this is a 3.6 x 3.2 x 20 box centred 5 units ahead
-        // along the heading and 2 up. At heading 0 the centre is at z + 5.
+        // along the heading and 2 up. At heading 0 the centre is at z + 5. It reaches back over
+        // this vehicle, so its own colliders are left out.
         Vector3 boxPosition = new Vector3(transform.position.x + 5.0f * Mathf.Sin(Mathf.Deg2Rad * transform.eulerAngles.y), transform.position.y + 2.0f, transform.position.z + 5.0f * Mathf.Cos(Mathf.Deg2Rad * transform.eulerAngles.y));
         Vector3 boxSize = new Vector3(1.8f, 1.6f, 10.0f);
-        Collider[] colls = Physics.OverlapBox(boxPosition, boxSize, transform.rotation);
+        Collider[] colls = System.Array.FindAll(Physics.OverlapBox(boxPosition, boxSize, transform.rotation), c => c.gameObject != gameObject);
         
 
         if (colls.Length > 0  && !avoiding ) {
@@ -117,13 +118,13 @@ public class AIMoveSCript : MonoBehaviour {
     }
 
     /// <summary>
-    /// Rotates the other vehicle's position by our heading, then aims 15 units to the side away
-    /// from it. The +1 makes the two offsets 16 and -14. Example at heading 0: other 1 unit to the
-    /// right and 10 ahead gives atan2(-14, 10), about -54.5 degrees. Dead ahead, Sign(-0) is 1, so
-    /// it swerves with offset 16.
+    /// Rotates the other vehicle's offset from us by our heading, then aims 15 units to the side
+    /// away from it, relative to our heading. The +1 makes the two offsets 16 and -14. Example at
+    /// heading 0: other 1 unit to the right and 10 ahead gives atan2(-14, 10), about -54.5 degrees.
+    /// Dead ahead, Sign(-0) is 1, so it swerves with offset 16.
     /// </summary>
     private void avoidVehicle(Collider vehicle) {
-        Vector3 other = vehicle.transform.position;
+        Vector3 other = vehicle.transform.position - transform.position;
 
         float angle = transform.eulerAngles.y * Mathf.Deg2Rad;
 
@@ -132,12 +133,12 @@ public class AIMoveSCript : MonoBehaviour {
         other.x = oldX * Mathf.Cos(angle) - oldZ * Mathf.Sin(angle);
         other.z = oldX * Mathf.Sin(angle) + oldZ * Mathf.Cos(angle);
 
-        float diffZ = other.z - transform.position.z;
-        int sign = (int)Mathf.Sign(-(other.x - transform.position.x));
+        float diffZ = other.z;
+        int sign = (int)Mathf.Sign(-other.x);
 
         float z = sign * 15.0f + 1;
 
-        avoidAngle = Mathf.Rad2Deg * Mathf.Atan2(z, diffZ);
+        avoidAngle = transform.eulerAngles.y + Mathf.Rad2Deg * Mathf.Atan2(z, diffZ);
     }
 
 }

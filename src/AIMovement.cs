@@ -31,7 +31,7 @@ public class AIMovement : MonoBehaviour
             nav.enabled = true;
             nav.SetDestination(NAVObject.position);
         }
-        else if (gameObject == null)
+        else
         {
             nav.enabled = false;
         }

@@ -5,6 +5,7 @@ public class VehicleTests : Scene {
     [Fact]
     public void TrafficSwervesAroundVehicleAheadThenTurnsBack() {
         AIMoveSCript car = Car("Car", 0f, 0f, 0f, 10f);
+        car.GetComponent<BoxCollider>().size = new Vector3(2f, 4f, 4f);
         AIMoveSCript other = Car("Other", 1f, 1f, 10f, 0f);
         Engine.Step();
         Assert.True(car.avoiding);
@@ -17,6 +18,16 @@ public class VehicleTests : Scene {
         Run(1f);
         Assert.Equal(10f, car.GetComponent<Rigidbody>().velocity.magnitude, 3);
         Assert.True(car.transform.position.z > 5f);
+    }
+
+    [Fact]
+    public void TrafficOnTheOppositeLaneSwervesAwayFromTheVehicleAheadOfIt() {
+        AIMoveSCript car = Car("Car", 0f, 0f, 100f, 0f);
+        car.transform.eulerAngles = new Vector3(0f, 180f, 0f);
+        Car("Other", 1f, 1f, 90f, 0f);
+        Engine.Step();
+        Assert.True(car.avoiding);
+        Assert.Equal(180f + Mathf.Atan2(16f, 10f) * Mathf.Rad2Deg, car.avoidAngle, 3);
     }
 
     [Fact]
@@ -67,9 +78,13 @@ public class VehicleTests : Scene {
         Assert.Equal(-9.8f, down.position.z, 3);
 
         up.GetComponent<HealthScript>().health = 0f;
-        upTarget.transform.position = new Vector3(10f, 0f, -100f);
         Run(1f);
-        Assert.Equal(19.8f, up.position.z, 3);
+        Assert.Equal(10f, up.position.z, 3);
+        Assert.Equal(-19.8f, down.position.z, 3);
+
+        Object.FindObjectOfType<PlayerHealthScript>().health = 0f;
+        Run(1f);
+        Assert.Equal(-20f, down.position.z, 3);
     }
 
     private static GameObject NavCar(float x) {
