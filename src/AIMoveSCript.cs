@@ -59,14 +59,14 @@ public class AIMoveSCript : MonoBehaviour {
             // the avoided vehicle is no longer inside it.
             Vector3 boxPosition2 = new Vector3(transform.position.x + 20.0f * Mathf.Sin(Mathf.Deg2Rad * preAvoidDirDeg.y), transform.position.y + 2.0f, transform.position.z + 20.0f * Mathf.Cos(Mathf.Deg2Rad * preAvoidDirDeg.y));
             Vector3 boxSize2 = new Vector3(1.8f, 1.6f, 10.0f);
-            Collider[] collz = Physics.OverlapBox(boxPosition2, boxSize2, preAvoidDir);
-            bool showAreaAhead2 = true;
-            for (int i = 0; i < collz.Length; ++i) {
-                if (collz[i].gameObject.GetInstanceID() == vAvoiding.GetInstanceID()) {
-                    showAreaAhead2 = false;
+            Collider[] colls2 = Physics.OverlapBox(boxPosition2, boxSize2, preAvoidDir);
+            bool clearAhead = true;
+            for (int i = 0; i < colls2.Length; ++i) {
+                if (colls2[i].gameObject.GetInstanceID() == vAvoiding.GetInstanceID()) {
+                    clearAhead = false;
                 }
             }
-            if (showAreaAhead2) {
+            if (clearAhead) {
                 avoiding = false;
                 avoidAngle = preAvoidDirDeg.y;
             }
@@ -77,9 +77,8 @@ public class AIMoveSCript : MonoBehaviour {
         if (dead) {
             if (!smokeInitialized) {
                 smokeInitialized = true;
-                Vector3 smokePos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-                GameObject looujaSavu = (GameObject)Instantiate(smoke, smokePos, smoke.transform.rotation);
-                FollowScript SmokeScript = looujaSavu.GetComponent<FollowScript>();
+                GameObject smokeClone = (GameObject)Instantiate(smoke, transform.position, smoke.transform.rotation);
+                FollowScript SmokeScript = smokeClone.GetComponent<FollowScript>();
                 SmokeScript.target = transform;
             }
 
