@@ -6,7 +6,6 @@ public class HealthScript : MonoBehaviour {
 
     void OnTriggerEnter(Collider col) {
         ShotScript damage = col.gameObject.GetComponent<ShotScript>();
-        AIMoveSCript enemyMove = GetComponent<AIMoveSCript>();
         ScoreTracker ScoreT = FindObjectOfType<ScoreTracker>();
 
         // Only non-enemy shots cost score. Enemy shots just deal damage.
@@ -23,9 +22,6 @@ public class HealthScript : MonoBehaviour {
 
     void OnCollisionEnter(Collision col) {
         PlayerScript player = col.gameObject.GetComponent<PlayerScript>();
-        EnemyAIScript enemy = col.gameObject.GetComponent<EnemyAIScript>();
-        AIMoveSCript otherVehicle = col.gameObject.GetComponent<AIMoveSCript>();
-        AIMoveSCript thisVehicle = GetComponent<AIMoveSCript>();
         ScoreTracker ScoreT = FindObjectOfType<ScoreTracker>();
 
         // A collision with the player costs 10 times ScorePerHit, which is 10 by default.
