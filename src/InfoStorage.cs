@@ -71,7 +71,7 @@ public class InfoStorage : MonoBehaviour
     {
         // Only 0 to 2 (easy, medium, hard) is stored; anything else is silently ignored and the
         // old value stays.
-        if(2 >= difficulty && difficulty >= 0)
+        if(hard >= difficulty && difficulty >= easy)
             PlayerPrefs.SetInt(diff, difficulty);
     }
 
@@ -80,7 +80,7 @@ public class InfoStorage : MonoBehaviour
     /// </summary>
     public void SetDifficultyLocal(int difficulty)
     {
-        if (2 >= difficulty && difficulty >= 0)
+        if (hard >= difficulty && difficulty >= easy)
             PlayerPrefs.SetInt(diff, difficulty);
     }
 
